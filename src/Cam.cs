@@ -53,11 +53,11 @@ public class Cam : MonoBehaviour {
 		CheckVis();
 		scrH = Screen.height;
 		scrW = Screen.width;
-		// Orthographic size scales with the shorter-to-longer side ratio, e.g. 1080x1920 gives
-		// 1080/1920*3.7 = 2.08; a square screen gives 3.7.
+		// Orthographic size scales with height over width, e.g. 1920x1080 gives 1080/1920*3.7 =
+		// 2.08, a square screen 3.7 and 1080x1920 1920/1080*3.7 = 6.58.
 		if (scrH <= scrW) t = scrH / scrW * 3.7f;
-		if (scrH >= scrW) t = scrW / scrH * 3.7f;
-		// The ratio never exceeds 1, so t stays at or below 3.7 and this cap never triggers.
+		if (scrH >= scrW) t = scrH / scrW * 3.7f;
+		// Tall portrait screens are capped, so 1080x1920 gets 5.9.
 		if (t >= 5) t = 5.9f;
 		Camera.main.orthographicSize = t;
 	}
@@ -114,10 +114,13 @@ public class Cam : MonoBehaviour {
 		// The index advances before the deferred reload in Update, so the next level is loaded; no
 		// upper bound is checked here.
 		PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);
+		PlayerPrefs.SetInt("RateCounter",PlayerPrefs.GetInt("RateCounter")+1);
 		PlayerPrefs.Save();
 		((SpriteRenderer) GameObject.Find("SolveButton").GetComponent(typeof(SpriteRenderer))).renderer.enabled = true;
 		((SpriteRenderer) GameObject.Find("Helper").GetComponent(typeof(SpriteRenderer))).renderer.enabled = false;
 		restart = true;
+		// Every fifth completed level opens the rate screen until the player has rated.
+		if (PlayerPrefs.GetInt("Rate") == 0 && PlayerPrefs.GetInt("RateCounter") % 5 == 0) Rate();
 	}
 	
 	/// <summary>
