@@ -45,7 +45,9 @@ public static class Program
 	static void Show()
 	{
 		var camera = Camera.main.transform.position;
-		Console.WriteLine("-- camera at (" + Number(camera.x) + ", " + Number(camera.y) + ") shows:");
+		var colour = Camera.main.backgroundColor;
+		Console.WriteLine("-- camera at (" + Number(camera.x) + ", " + Number(camera.y) + "), background "
+			+ string.Join(",", new[] { colour.r, colour.g, colour.b }.Select(c => Math.Round(c * 255))) + ", shows:");
 		foreach (var shown in InView())
 		{
 			var words = shown.GetComponent<TextMesh>();
