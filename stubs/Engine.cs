@@ -114,7 +114,7 @@ namespace UnityEngine
 		public static bool InView(GameObject gameObject)
 		{
 			var camera = Camera.main;
-			float height = camera.orthographicSize + 0.5f, width = camera.orthographicSize * Screen.width / Screen.height + 0.5f;
+			float height = camera.orthographicSize + 0.5f, width = camera.HalfWidth + 0.5f;
 			var offset = gameObject.transform.position - camera.transform.position;
 			return Mathf.Abs(offset.x) < width && Mathf.Abs(offset.y) < height;
 		}

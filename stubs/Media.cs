@@ -18,7 +18,7 @@ namespace UnityEngine
 			get { return Engine.Objects.Where(o => o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(); }
 		}
 
-		float HalfWidth { get { return orthographicSize * Screen.width / Screen.height; } }
+		internal float HalfWidth { get { return orthographicSize * Screen.width / Screen.height; } }
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
