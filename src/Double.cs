@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// A two-cell block. ray1 and ray2 sit over its two halves, so every probe is cast from both cells.
@@ -103,7 +102,7 @@ public class Double : MonoBehaviour
 		this.hit = Physics2D.Raycast(new Vector2(this.ray1.position.x, this.ray1.position.y), this.ray1.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
 		// The colliders are compared with null to tell a hit from a miss, because RaycastHit2D is
 		// a struct.
-		if (!RuntimeServices.EqualityOperator(this.hit, null) && this.hit.collider != null)
+		if (this.hit.collider != null)
 		{
 			// The normal faces back toward the caster. An upward normal means the struck block
 			// lies below, so it is pushed further down with MoveUp being its away direction...
@@ -125,7 +124,7 @@ public class Double : MonoBehaviour
 			}
 		}
 		this.hit = Physics2D.Raycast(new Vector2(this.ray1.position.x, this.ray1.position.y), -this.ray1.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
-		if (!RuntimeServices.EqualityOperator(this.hit, null) && this.hit.collider != null)
+		if (this.hit.collider != null)
 		{
 			if (this.hit.normal == new Vector2(0f, 1f))
 			{
@@ -145,7 +144,7 @@ public class Double : MonoBehaviour
 			}
 		}
 		this.hit = Physics2D.Raycast(new Vector2(this.ray2.position.x, this.ray2.position.y), this.ray2.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
-		if (!RuntimeServices.EqualityOperator(this.hit, null) && this.hit.collider != null)
+		if (this.hit.collider != null)
 		{
 			if (this.hit.normal == new Vector2(0f, 1f))
 			{
@@ -165,7 +164,7 @@ public class Double : MonoBehaviour
 			}
 		}
 		this.hit = Physics2D.Raycast(new Vector2(this.ray2.position.x, this.ray2.position.y), -this.ray2.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
-		if (!RuntimeServices.EqualityOperator(this.hit, null) && this.hit.collider != null)
+		if (this.hit.collider != null)
 		{
 			if (this.hit.normal == new Vector2(0f, 1f))
 			{
@@ -187,7 +186,7 @@ public class Double : MonoBehaviour
 		// Sideways rays are cast only from ray1 to the left and from ray2 to the right. This
 		// assumes ray1 is on the left cell and ray2 on the right.
 		this.hit = Physics2D.Raycast(new Vector2(this.ray1.position.x, this.ray1.position.y), -this.ray1.TransformDirection(Vector2.right), float.PositiveInfinity, this.layerMask);
-		if (!RuntimeServices.EqualityOperator(this.hit, null) && this.hit.collider != null)
+		if (this.hit.collider != null)
 		{
 			if (this.hit.normal == new Vector2(0f, 1f))
 			{
@@ -207,7 +206,7 @@ public class Double : MonoBehaviour
 			}
 		}
 		this.hit = Physics2D.Raycast(new Vector2(this.ray2.position.x, this.ray2.position.y), this.ray2.TransformDirection(Vector2.right), float.PositiveInfinity, this.layerMask);
-		if (!RuntimeServices.EqualityOperator(this.hit, null) && this.hit.collider != null)
+		if (this.hit.collider != null)
 		{
 			if (this.hit.normal == new Vector2(0f, 1f))
 			{

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class Single : MonoBehaviour
@@ -108,7 +106,7 @@ public class Single : MonoBehaviour
 
         // The pushed block decides for itself whether it can move, so a block already touching a
         // neighbour on the far side stays put.
-        if ((RuntimeServices.EqualityOperator(hit, null) == false) && (hit.collider != null))
+        if (hit.collider != null)
         {
             if (hit.normal == new Vector2(0, 1))
            {
@@ -137,7 +135,7 @@ public class Single : MonoBehaviour
 
         hit = Physics2D.Raycast(transform.position, -transform.TransformDirection(Vector2.up), Mathf.Infinity, layerMask);
 
-        if ((RuntimeServices.EqualityOperator(hit, null) == false) && (hit.collider != null))
+        if (hit.collider != null)
         {
             if (hit.normal == new Vector2(0, 1))
             {
@@ -166,7 +164,7 @@ public class Single : MonoBehaviour
 
         hit = Physics2D.Raycast(transform.position, transform.TransformDirection(Vector2.right), Mathf.Infinity, layerMask);
 
-        if ((RuntimeServices.EqualityOperator(hit, null) == false) && (hit.collider != null))
+        if (hit.collider != null)
         {
             if (hit.normal == new Vector2(0, 1))
             {
@@ -195,7 +193,7 @@ public class Single : MonoBehaviour
 
         hit = Physics2D.Raycast(transform.position, -transform.TransformDirection(Vector2.right), Mathf.Infinity, layerMask);
 
-        if ((RuntimeServices.EqualityOperator(hit, null) == false) && (hit.collider != null))
+        if (hit.collider != null)
         {
             if (hit.normal == new Vector2(0, 1))
             {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// One script serves every menu button; behaviour is chosen by the GameObject's name, so renaming a
@@ -51,8 +49,8 @@ public class buttons : MonoBehaviour
                 {
                     // Level objects are found by their instantiated name, e.g. CurrentLevel 5
                     // gives "Level5(Clone)".
-                    if (GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level", PlayerPrefs.GetInt("CurrentLevel")), "(Clone)")))
-                        Destroy(GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level", PlayerPrefs.GetInt("CurrentLevel")), "(Clone)")));
+                    if (GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel") + "(Clone)"))
+                        Destroy(GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel") + "(Clone)"));
 
                     GameObject.Find("Helper").GetComponent<SpriteRenderer>().GetComponent<SpriteRenderer>().enabled = false;
                     GameObject.Find("Main Camera").SendMessage("MainMenu");
@@ -179,8 +177,8 @@ public class buttons : MonoBehaviour
 
                 if ((transform.name == "NotNowButton"))
                 {
-                    if (GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level", PlayerPrefs.GetInt("CurrentLevel")), "(Clone)")))
-                        Destroy(GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level", PlayerPrefs.GetInt("CurrentLevel")), "(Clone)")));
+                    if (GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel") + "(Clone)"))
+                        Destroy(GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel") + "(Clone)"));
 
                     GameObject.Find("Helper").GetComponent<SpriteRenderer>().GetComponent<SpriteRenderer>().enabled = false;
                     GameObject.Find("Main Camera").SendMessage("MainMenu");
