@@ -42,11 +42,11 @@ public class Autosolver : MonoBehaviour {
 		// Once c passes solver.Length, taps no longer hide the helper or touch the solve button.
 		if (c <= solver.Length && MoveOnOff.moved == false) {
 			if (name == solver[solver.Length - c]) 
-				((SpriteRenderer) prefab.GetComponent(typeof(SpriteRenderer))).renderer.enabled = false;
+				prefab.GetComponent<SpriteRenderer>().enabled = false;
 			// A wrong tap, or a tap without an active solver, hides the helper and deactivates the
 			// solve button.
 			if (name != solver[solver.Length - c] || solverActive == false) {
-				((SpriteRenderer) prefab.GetComponent(typeof(SpriteRenderer))).renderer.enabled = false;
+				prefab.GetComponent<SpriteRenderer>().enabled = false;
 				GameObject.Find("SolveButton").SendMessage("SolveInactive");
 			}
 		}
@@ -62,11 +62,11 @@ public class Autosolver : MonoBehaviour {
 	/// advances here and count tells TapedName not to advance it again.
 	/// </summary>
 	public virtual void  AutosolverOn (){
-		if (((SpriteRenderer) prefab.GetComponent(typeof(SpriteRenderer))).renderer.enabled == false && MoveOnOff.moved == false) {
+		if (prefab.GetComponent<SpriteRenderer>().enabled == false && MoveOnOff.moved == false) {
 			c++;
 			count = true;
 			if (c <= solver.Length) {
-				((SpriteRenderer) prefab.GetComponent(typeof(SpriteRenderer))).renderer.enabled = true; 
+				prefab.GetComponent<SpriteRenderer>().enabled = true; 
 				prefab.transform.position = GameObject.Find(solver[solver.Length - c]).transform.position;
 			}
 		} 

@@ -96,8 +96,8 @@ public class Cam : MonoBehaviour {
 		// The clone name has to use the same CurrentLevel as the load, so restart before changing
 		// the level.
 		Destroy(GameObject.Find("Level"+PlayerPrefs.GetInt("CurrentLevel")+"(Clone)"));
-		((SpriteRenderer) GameObject.Find("SolveButton").GetComponent(typeof(SpriteRenderer))).renderer.enabled = true;
-		((SpriteRenderer) GameObject.Find("Helper").GetComponent(typeof(SpriteRenderer))).renderer.enabled = false;
+		GameObject.Find("SolveButton").GetComponent<SpriteRenderer>().enabled = true;
+		GameObject.Find("Helper").GetComponent<SpriteRenderer>().enabled = false;
 		transform.position = GameObject.Find("grid2(Clone)").transform.position;
 		var z = -10;
 		var v3 = transform.position;
@@ -108,7 +108,7 @@ public class Cam : MonoBehaviour {
 	}
 	
 	public virtual void  LevelComplete (){
-		((SpriteRenderer) GameObject.Find("NextButton").GetComponent(typeof(SpriteRenderer))).renderer.enabled = false;
+		GameObject.Find("NextButton").GetComponent<SpriteRenderer>().enabled = false;
 		GameObject.Find("NextButton").collider2D.enabled = false;
 		Destroy(GameObject.Find("Level"+PlayerPrefs.GetInt("CurrentLevel")+"(Clone)"));
 		// The index advances before the deferred reload in Update, so the next level is loaded; no
@@ -116,8 +116,8 @@ public class Cam : MonoBehaviour {
 		PlayerPrefs.SetInt("CurrentLevel",PlayerPrefs.GetInt("CurrentLevel")+1);
 		PlayerPrefs.SetInt("RateCounter",PlayerPrefs.GetInt("RateCounter")+1);
 		PlayerPrefs.Save();
-		((SpriteRenderer) GameObject.Find("SolveButton").GetComponent(typeof(SpriteRenderer))).renderer.enabled = true;
-		((SpriteRenderer) GameObject.Find("Helper").GetComponent(typeof(SpriteRenderer))).renderer.enabled = false;
+		GameObject.Find("SolveButton").GetComponent<SpriteRenderer>().enabled = true;
+		GameObject.Find("Helper").GetComponent<SpriteRenderer>().enabled = false;
 		restart = true;
 		// Every fifth completed level opens the rate screen until the player has rated.
 		if (PlayerPrefs.GetInt("Rate") == 0 && PlayerPrefs.GetInt("RateCounter") % 5 == 0) Rate();

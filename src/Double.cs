@@ -99,7 +99,7 @@ public class Double : MonoBehaviour
 		// The block's own collider is turned off, so the rays start inside it without hitting it.
 		// It is turned back on at the end.
 		this.gameObject.collider2D.enabled = false;
-		this.hit = Physics2D.Raycast(new Vector2(this.ray1.position.x, this.ray1.position.y), this.ray1.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
+		this.hit = Physics2D.Raycast(this.ray1.position, this.ray1.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
 		// The colliders are compared with null to tell a hit from a miss, because RaycastHit2D is
 		// a struct.
 		if (this.hit.collider != null)
@@ -123,7 +123,7 @@ public class Double : MonoBehaviour
 				this.hit.collider.SendMessage("MoveLeft");
 			}
 		}
-		this.hit = Physics2D.Raycast(new Vector2(this.ray1.position.x, this.ray1.position.y), -this.ray1.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
+		this.hit = Physics2D.Raycast(this.ray1.position, -this.ray1.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
 		if (this.hit.collider != null)
 		{
 			if (this.hit.normal == new Vector2(0f, 1f))
@@ -143,7 +143,7 @@ public class Double : MonoBehaviour
 				this.hit.collider.SendMessage("MoveLeft");
 			}
 		}
-		this.hit = Physics2D.Raycast(new Vector2(this.ray2.position.x, this.ray2.position.y), this.ray2.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
+		this.hit = Physics2D.Raycast(this.ray2.position, this.ray2.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
 		if (this.hit.collider != null)
 		{
 			if (this.hit.normal == new Vector2(0f, 1f))
@@ -163,7 +163,7 @@ public class Double : MonoBehaviour
 				this.hit.collider.SendMessage("MoveLeft");
 			}
 		}
-		this.hit = Physics2D.Raycast(new Vector2(this.ray2.position.x, this.ray2.position.y), -this.ray2.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
+		this.hit = Physics2D.Raycast(this.ray2.position, -this.ray2.TransformDirection(Vector2.up), float.PositiveInfinity, this.layerMask);
 		if (this.hit.collider != null)
 		{
 			if (this.hit.normal == new Vector2(0f, 1f))
@@ -185,7 +185,7 @@ public class Double : MonoBehaviour
 		}
 		// Sideways rays are cast only from ray1 to the left and from ray2 to the right. This
 		// assumes ray1 is on the left cell and ray2 on the right.
-		this.hit = Physics2D.Raycast(new Vector2(this.ray1.position.x, this.ray1.position.y), -this.ray1.TransformDirection(Vector2.right), float.PositiveInfinity, this.layerMask);
+		this.hit = Physics2D.Raycast(this.ray1.position, -this.ray1.TransformDirection(Vector2.right), float.PositiveInfinity, this.layerMask);
 		if (this.hit.collider != null)
 		{
 			if (this.hit.normal == new Vector2(0f, 1f))
@@ -205,7 +205,7 @@ public class Double : MonoBehaviour
 				this.hit.collider.SendMessage("MoveLeft");
 			}
 		}
-		this.hit = Physics2D.Raycast(new Vector2(this.ray2.position.x, this.ray2.position.y), this.ray2.TransformDirection(Vector2.right), float.PositiveInfinity, this.layerMask);
+		this.hit = Physics2D.Raycast(this.ray2.position, this.ray2.TransformDirection(Vector2.right), float.PositiveInfinity, this.layerMask);
 		if (this.hit.collider != null)
 		{
 			if (this.hit.normal == new Vector2(0f, 1f))
@@ -350,13 +350,13 @@ public class Double : MonoBehaviour
 		}
 		if (this.locked == flag)
 		{
-			((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = this.sprLocked;
+			this.GetComponent<SpriteRenderer>().sprite = this.sprLocked;
 		}
 		// Both sprite branches can run. With l at 4 the unlocked sprite wins.
 		if (this.l == 4)
 		{
 			this.locked = false;
-			((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = this.sprUnlocked;
+			this.GetComponent<SpriteRenderer>().sprite = this.sprUnlocked;
 		}
 		this.gameObject.collider2D.enabled = true;
 		this.l = 0;

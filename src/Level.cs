@@ -10,7 +10,7 @@ public class Level : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = this.locked;
+		this.GetComponent<SpriteRenderer>().sprite = this.locked;
 		this.gameObject.collider2D.enabled = false;
 		// The object's name must be a level number, because int.Parse throws on any other text.
 		this.level = int.Parse(this.gameObject.name);
@@ -18,7 +18,7 @@ public class Level : MonoBehaviour
 		// reads as 0, so every icon stays locked.
 		if (this.level < PlayerPrefs.GetInt("Levels"))
 		{
-			((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = this.unlocked;
+			this.GetComponent<SpriteRenderer>().sprite = this.unlocked;
 			this.gameObject.collider2D.enabled = true;
 		}
 	}

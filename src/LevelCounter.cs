@@ -9,7 +9,7 @@ public class LevelCounter : MonoBehaviour
 	public virtual void Start ()
 	{
 		var level = PlayerPrefs.GetInt("CurrentLevel");
-		((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = this.sprite[level - 1];
+		this.GetComponent<SpriteRenderer>().sprite = this.sprite[level - 1];
 		if (level == 26)
 		{
 			GameObject.Find("Main Camera").SendMessage("ShowAds");
@@ -27,7 +27,7 @@ public class LevelCounter : MonoBehaviour
 	public virtual void CheckLevel ()
 	{
 		int level = PlayerPrefs.GetInt("CurrentLevel");
-		((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).sprite = this.sprite[level - 1];
+		this.GetComponent<SpriteRenderer>().sprite = this.sprite[level - 1];
 		if (level == 26)
 		{
 			GameObject.Find("Main Camera").SendMessage("ShowAds");

@@ -81,7 +81,7 @@ public class MoveOnOff : MonoBehaviour
 			// Level 80 shows no Next button, so it acts as the last level.
 			if (level != 80)
 			{
-				((SpriteRenderer)GameObject.Find("NextButton").GetComponent(typeof(SpriteRenderer))).renderer.enabled = true;
+				GameObject.Find("NextButton").GetComponent<SpriteRenderer>().enabled = true;
 				GameObject.Find("NextButton").collider2D.enabled = true;
 			}
 			GameObject.Find("Main Camera").SendMessage("LevelDone");

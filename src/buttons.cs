@@ -52,7 +52,7 @@ public class buttons : MonoBehaviour
                     if (GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel") + "(Clone)"))
                         Destroy(GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel") + "(Clone)"));
 
-                    GameObject.Find("Helper").GetComponent<SpriteRenderer>().GetComponent<SpriteRenderer>().enabled = false;
+                    GameObject.Find("Helper").GetComponent<SpriteRenderer>().enabled = false;
                     GameObject.Find("Main Camera").SendMessage("MainMenu");
                     GameObject.Find("Main Camera").SendMessage("IconsClick");
                 }
@@ -68,7 +68,7 @@ public class buttons : MonoBehaviour
                     GameObject.Find("SolveButton").SendMessage("SolveActive");
                     GameObject.Find("Main Camera").SendMessage("IconsClick");
 
-                    GameObject.Find("NextButton").GetComponent<SpriteRenderer>().GetComponent<SpriteRenderer>().enabled = false;
+                    GameObject.Find("NextButton").GetComponent<SpriteRenderer>().enabled = false;
                     GameObject.Find("NextButton").GetComponent<Collider2D>().enabled = false;
 
                     GameObject.Find("Main Camera").SendMessage("LevelComplete");
@@ -140,9 +140,9 @@ public class buttons : MonoBehaviour
                     {
                         // Both messages are guarded because the solver object may be absent in the
                         // scene.
-                        if ((bool)GameObject.Find("solver"))
+                        if (GameObject.Find("solver"))
                             GameObject.Find("solver").SendMessage("AutosolverOn");
-                        if ((bool)GameObject.Find("solver"))
+                        if (GameObject.Find("solver"))
                             GameObject.Find("solver").SendMessage("SolverActive");
                         GameObject.Find("Main Camera").SendMessage("IconsClick");
                     }
@@ -168,7 +168,7 @@ public class buttons : MonoBehaviour
                 if ((transform.name == "RestartLevel") && (MoveOnOff.moved == false))
                 {
                     GameObject.Find("SolveButton").SendMessage("SolveActive");
-                    GameObject.Find("NextButton").GetComponent<SpriteRenderer>().GetComponent<SpriteRenderer>().enabled = false;
+                    GameObject.Find("NextButton").GetComponent<SpriteRenderer>().enabled = false;
                     GameObject.Find("NextButton").GetComponent<Collider2D>().enabled = false;
                     GameObject.Find("Main Camera").SendMessage("IconsClick");
                     GameObject.Find("Main Camera").SendMessage("RestartLevel");
@@ -180,7 +180,7 @@ public class buttons : MonoBehaviour
                     if (GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel") + "(Clone)"))
                         Destroy(GameObject.Find("Level" + PlayerPrefs.GetInt("CurrentLevel") + "(Clone)"));
 
-                    GameObject.Find("Helper").GetComponent<SpriteRenderer>().GetComponent<SpriteRenderer>().enabled = false;
+                    GameObject.Find("Helper").GetComponent<SpriteRenderer>().enabled = false;
                     GameObject.Find("Main Camera").SendMessage("MainMenu");
                     GameObject.Find("Main Camera").SendMessage("IconsClick");
                 }
