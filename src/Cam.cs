@@ -45,9 +45,8 @@ public class Cam : MonoBehaviour {
 		// Each screen is found by its clone name, so prefab names must match these strings.
 		transform.position = GameObject.Find("MainMenu(Clone)").transform.position;
 		// Camera z is forced to -10 so the screen content stays in front of it.
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;
 		// Runs after the camera has moved, so every screen except the main menu is destroyed.
 		CheckVis();
@@ -66,8 +65,7 @@ public class Cam : MonoBehaviour {
 	public virtual void  Update () {
 		// The level is reloaded one frame after RestartLevel or LevelComplete, after Destroy has
 		// removed the old clone and before a second one would clash in Find.
-		var states = true;
-		if (restart == states) {
+		if (restart) {
 			// Level prefabs are loaded from Resources by the name "Level" plus the CurrentLevel
 			// index.
 			Instantiate(Resources.Load("Level"+PlayerPrefs.GetInt("CurrentLevel")));
@@ -83,9 +81,8 @@ public class Cam : MonoBehaviour {
 		Instantiate(grid2);
 		Instantiate(Resources.Load("Level"+PlayerPrefs.GetInt("CurrentLevel")));
 		transform.position = GameObject.Find("grid2(Clone)").transform.position;
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;	
 		gameObject.SendMessage("Lock");
 		gameObject.SendMessage("CheckDots");
@@ -99,9 +96,8 @@ public class Cam : MonoBehaviour {
 		GameObject.Find("SolveButton").GetComponent<SpriteRenderer>().enabled = true;
 		GameObject.Find("Helper").GetComponent<SpriteRenderer>().enabled = false;
 		transform.position = GameObject.Find("grid2(Clone)").transform.position;
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;
 		CheckVis();	
 		restart = true;
@@ -130,27 +126,24 @@ public class Cam : MonoBehaviour {
 	public virtual void  Rate (){
 		Instantiate(rateMenu);
 		transform.position = GameObject.Find("RateGame(Clone)").transform.position;
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;
 	}
 
 	public virtual void  BuyGame (){
 		Instantiate(buyMenu);
 		transform.position = GameObject.Find("BuyGame(Clone)").transform.position;
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;
 	}
 
 	public virtual void  OptionsMenu (){
 		Instantiate(optionsMenu);
 		transform.position = GameObject.Find("optionsMenu(Clone)").transform.position;
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;
 		CheckVis();
 	}
@@ -158,9 +151,8 @@ public class Cam : MonoBehaviour {
 	public virtual void  MainMenu (){
 		Instantiate(mainMenu);
 		transform.position = GameObject.Find("MainMenu(Clone)").transform.position;
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;
 		CheckVis();
 	}
@@ -168,9 +160,8 @@ public class Cam : MonoBehaviour {
 	public virtual void  Level1_20 (){
 		Instantiate(level1_20);
 		transform.position = GameObject.Find("level1_20(Clone)").transform.position;
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;
 		CheckVis();
 	}
@@ -178,9 +169,8 @@ public class Cam : MonoBehaviour {
 	public virtual void  Level21_40 (){
 		Instantiate(level21_40);
 		transform.position = GameObject.Find("level21_40(Clone)").transform.position;
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;
 		CheckVis();
 	}
@@ -188,9 +178,8 @@ public class Cam : MonoBehaviour {
 	public virtual void  Level41_60 (){
 		Instantiate(level41_60);
 		transform.position = GameObject.Find("level41_60(Clone)").transform.position;
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;
 		CheckVis();
 	}
@@ -198,9 +187,8 @@ public class Cam : MonoBehaviour {
 	public virtual void  Level61_80 (){
 		Instantiate(level61_80);
 		transform.position = GameObject.Find("level61_80(Clone)").transform.position;
-		var z = -10;
 		var v3 = transform.position;
-		v3.z = z;
+		v3.z = -10;
 		transform.position = v3;
 		CheckVis();
 	}

@@ -41,8 +41,7 @@ public class Double : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool flag = true;
-		if (this.move == flag)
+		if (this.move)
 		{
 			// Moves toward the target at 4 units per second. A one-cell step takes about a quarter
 			// of a second.
@@ -62,12 +61,10 @@ public class Double : MonoBehaviour
 			}
 		}
 		// A tap on a locked block only gives an error cue. It never starts a push.
-		if (this.locked == flag && Input.GetMouseButtonDown(0))
+		if (this.locked && Input.GetMouseButtonDown(0))
 		{
-			Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			float position_x = vector.x;
-			float position_y = vector.y;
-			if (this.collider2D == Physics2D.OverlapPoint(new Vector2(position_x, position_y)))
+			Vector3 worldpoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			if (this.collider2D == Physics2D.OverlapPoint(new Vector2(worldpoint.x, worldpoint.y)))
 			{
 				GameObject.Find("Main Camera").SendMessage("Error");
 			}
@@ -76,10 +73,8 @@ public class Double : MonoBehaviour
 		// is shared.
 		if (this.locked == false && Input.GetMouseButtonDown(0) && this.move == false && MoveOnOff.moved == false)
 		{
-			Vector3 vector2 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			float position_x2 = vector2.x;
-			float position_y2 = vector2.y;
-			if (this.collider2D == Physics2D.OverlapPoint(new Vector2(position_x2, position_y2)))
+			Vector3 worldpoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			if (this.collider2D == Physics2D.OverlapPoint(new Vector2(worldpoint.x, worldpoint.y)))
 			{
 				GameObject.Find("Main Camera").SendMessage("UnitsClick");
 				GameObject.Find("solver").SendMessage("TapedName", this.transform.name);
@@ -299,7 +294,6 @@ public class Double : MonoBehaviour
 	/// </summary>
 	public virtual void LockCheck ()
 	{
-		bool flag = true;
 		this.l = 0;
 		this.gameObject.collider2D.enabled = false;
 		this.hit = Physics2D.Raycast(this.ray1.position, Vector2.right, 1f, this.layerMask);
@@ -348,7 +342,7 @@ public class Double : MonoBehaviour
 		{
 			this.l++;
 		}
-		if (this.locked == flag)
+		if (this.locked)
 		{
 			this.GetComponent<SpriteRenderer>().sprite = this.sprLocked;
 		}

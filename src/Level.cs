@@ -27,10 +27,8 @@ public class Level : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
-			Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			float position_x = vector.x;
-			float position_y = vector.y;
-			if (this.collider2D == Physics2D.OverlapPoint(new Vector2(position_x, position_y)))
+			Vector3 worldpoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			if (this.collider2D == Physics2D.OverlapPoint(new Vector2(worldpoint.x, worldpoint.y)))
 			{
 				// The chosen level is saved before the GameStart message so the next scene can
 				// read it.

@@ -22,11 +22,10 @@ public class MoveOnOff : MonoBehaviour
 	/// </summary>
 	public virtual void Lock ()
 	{
-		GameObject[] array = null;
-		array = GameObject.FindGameObjectsWithTag("Unit");
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] units = GameObject.FindGameObjectsWithTag("Unit");
+		for (int i = 0; i < units.Length; i++)
 		{
-			array[i].SendMessage("LockCheck");
+			units[i].SendMessage("LockCheck");
 		}
 	}
 
@@ -37,15 +36,14 @@ public class MoveOnOff : MonoBehaviour
 	public virtual void CheckDots ()
 	{
 		this.dots = GameObject.FindGameObjectsWithTag("Dot");
-		GameObject[] array = null;
-		array = GameObject.FindGameObjectsWithTag("Unit");
+		GameObject[] units = GameObject.FindGameObjectsWithTag("Unit");
 		for (int i = 0; i < this.dots.Length; i++)
 		{
-			for (int j = 0; j < array.Length; j++)
+			for (int j = 0; j < units.Length; j++)
 			{
-				float num = Mathf.Abs(array[j].transform.position.x - this.dots[i].transform.position.x);
-				float num2 = Mathf.Abs(array[j].transform.position.y - this.dots[i].transform.position.y);
-				if (num < 0.8f && num2 < 0.8f)
+				float dx = Mathf.Abs(units[j].transform.position.x - this.dots[i].transform.position.x);
+				float dy = Mathf.Abs(units[j].transform.position.y - this.dots[i].transform.position.y);
+				if (dx < 0.8f && dy < 0.8f)
 				{
 					this.dots[i].SendMessage("DotActive");
 					// Renaming the dot marks it covered for the rest of this pass, so later units
@@ -56,7 +54,7 @@ public class MoveOnOff : MonoBehaviour
 				}
 				if (this.dots[i].name != "DotActive")
 				{
-					if (num >= 0.8f || num2 >= 0.8f)
+					if (dx >= 0.8f || dy >= 0.8f)
 					{
 						this.dots[i].SendMessage("Dot");
 					}
@@ -65,10 +63,10 @@ public class MoveOnOff : MonoBehaviour
 		}
 		if (this.l == this.dots.Length)
 		{
-			array = GameObject.FindGameObjectsWithTag("Unit");
-			for (int k = 0; k < array.Length; k++)
+			units = GameObject.FindGameObjectsWithTag("Unit");
+			for (int k = 0; k < units.Length; k++)
 			{
-				array[k].collider2D.enabled = false;
+				units[k].collider2D.enabled = false;
 			}
 			int level = PlayerPrefs.GetInt("CurrentLevel");
 			// Only clearing the highest unlocked level raises the unlock count. Replaying an
@@ -88,9 +86,9 @@ public class MoveOnOff : MonoBehaviour
 		}
 		// The count and the dot names are reset, so the next check starts fresh.
 		this.l = 0;
-		for (int l = 0; l < this.dots.Length; l++)
+		for (int i = 0; i < this.dots.Length; i++)
 		{
-			this.dots[l].name = "Dot";
+			this.dots[i].name = "Dot";
 		}
 	}
 

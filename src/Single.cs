@@ -39,9 +39,7 @@ public class Single : MonoBehaviour
     /// </summary>
     public virtual void  Update()
     {
-        bool f = true;
-
-        if (move == f)
+        if (move)
         {
             // Speed is 4 world units per second of smoothed frame time, so a one-unit push takes
             // roughly a quarter of a second.
@@ -60,7 +58,7 @@ public class Single : MonoBehaviour
             }
         }
 
-        if (locked == f)
+        if (locked)
         {
             if (Input.GetMouseButtonDown(0))
             {
@@ -294,8 +292,6 @@ public class Single : MonoBehaviour
     /// </summary>
     public virtual void LockCheck()
     {
-        bool t = true;
-
         // l counts empty sides; any occupied side sets locked and resets l, so l reaches 4 only
         // when no ray hit anything.
         l = 0;
@@ -347,7 +343,7 @@ public class Single : MonoBehaviour
 
         // A block that was already locked keeps the locked sprite unless all four sides turn out
         // empty.
-        if (locked == t)
+        if (locked)
         {
             GetComponent<SpriteRenderer>().sprite = sprLocked;
         }

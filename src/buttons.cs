@@ -104,8 +104,7 @@ public class buttons : MonoBehaviour
                 }
                 if (transform.name == "start")
                 {
-                    int level;
-                    level = PlayerPrefs.GetInt("Levels");
+                    int level = PlayerPrefs.GetInt("Levels");
 
                     // Saved progress is capped at 27 when above 26, so start never resumes beyond
                     // that level.
@@ -126,8 +125,7 @@ public class buttons : MonoBehaviour
 
                 if ((transform.name == "SolveButton") && (MoveOnOff.moved == false))
                 {
-                    int lvl;
-                    lvl = PlayerPrefs.GetInt("CurrentLevel");
+                    int lvl = PlayerPrefs.GetInt("CurrentLevel");
                     
                     // Levels above 27 show the buy prompt instead of running the solver; 27 and
                     // below get the solver.
