@@ -9,7 +9,7 @@ public class Double : MonoBehaviour
 {
 	/// <summary>
 	/// Only colliders on the layers in this mask are seen by the raycasts, so blocks must be on
-	/// those layers to block or be pushed.
+	/// those layers to block or be pulled.
 	/// </summary>
 	private int layerMask = 256;
 	public int c;
@@ -52,7 +52,7 @@ public class Double : MonoBehaviour
 			{
 				this.move = false;
 				// This clears the shared flag as soon as this block arrives. If several blocks
-				// were pushed at once, the others may still be moving.
+				// were pulled at once, the others may still be moving.
 				MoveOnOff.moved = false;
 				// Lock must run before CheckDots, so every block's locked state matches the new
 				// layout before the win check.
@@ -60,7 +60,7 @@ public class Double : MonoBehaviour
 				GameObject.Find("Main Camera").SendMessage("CheckDots");
 			}
 		}
-		// A tap on a locked block only gives an error cue. It never starts a push.
+		// A tap on a locked block only gives an error cue. It never starts a pull.
 		if (this.locked && Input.GetMouseButtonDown(0))
 		{
 			Vector3 worldpoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
@@ -78,7 +78,7 @@ public class Double : MonoBehaviour
 			{
 				GameObject.Find("Main Camera").SendMessage("UnitsClick");
 				GameObject.Find("solver").SendMessage("TapedName", this.transform.name);
-				// Hit pushes the neighbours. This block itself does not move.
+				// Hit pulls the neighbours. This block itself does not move.
 				this.Hit();
 			}
 		}
@@ -86,8 +86,8 @@ public class Double : MonoBehaviour
 
 	/// <summary>
 	/// Casts unlimited-length rays from both cells along this block's local axes and sends each
-	/// first block hit a move message. The message is chosen from the hit normal, so the pushed
-	/// block moves away from this one.
+	/// first block hit a move message. The message is chosen from the hit normal, so the pulled
+	/// block moves toward this one.
 	/// </summary>
 	public virtual void Hit ()
 	{
@@ -100,7 +100,7 @@ public class Double : MonoBehaviour
 		if (this.hit.collider != null)
 		{
 			// The normal faces back toward the caster. An upward normal means the struck block
-			// lies below, so it is pushed further down with MoveUp being its away direction...
+			// lies below, so MoveUp pulls it up toward this one.
 			if (this.hit.normal == new Vector2(0f, 1f))
 			{
 				this.hit.collider.SendMessage("MoveUp");
@@ -225,7 +225,7 @@ public class Double : MonoBehaviour
 
 	/// <summary>
 	/// A block moves one cell only if neither cell has another block within 1 unit in that
-	/// direction. Otherwise the push does nothing.
+	/// direction. Otherwise the pull does nothing.
 	/// </summary>
 	public virtual void MoveRight ()
 	{

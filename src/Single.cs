@@ -41,7 +41,7 @@ public class Single : MonoBehaviour
     {
         if (move)
         {
-            // Speed is 4 world units per second of smoothed frame time, so a one-unit push takes
+            // Speed is 4 world units per second of smoothed frame time, so a one-unit move takes
             // roughly a quarter of a second.
             transform.position = Vector2.MoveTowards(transform.position, new Vector2(posx, posy), Time.smoothDeltaTime * 4);
 
@@ -76,7 +76,7 @@ public class Single : MonoBehaviour
             Vector3 worldpoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
             // Same hit test as for locked blocks; a tap on an unlocked block plays a click,
-            // reports its name to the solver, then pushes.
+            // reports its name to the solver, then pulls.
             if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(new Vector2(worldpoint.x, worldpoint.y)))
             {
                 GameObject.Find("Main Camera").SendMessage("UnitsClick");
@@ -92,7 +92,7 @@ public class Single : MonoBehaviour
 
     /// <summary>
     /// Casts an unbounded ray in each of the four directions and tells the first block hit to move
-    /// away from this one, using the face normal it struck.
+    /// toward this one, using the face normal it struck.
     /// </summary>
     public virtual void Hit()
     {
@@ -102,8 +102,8 @@ public class Single : MonoBehaviour
 
         hit = Physics2D.Raycast(transform.position, transform.TransformDirection(Vector2.up), Mathf.Infinity, layerMask);
 
-        // The pushed block decides for itself whether it can move, so a block already touching a
-        // neighbour on the far side stays put.
+        // The pulled block decides for itself whether it can move, so a block already touching
+        // this one stays put.
         if (hit.collider != null)
         {
             if (hit.normal == new Vector2(0, 1))
