@@ -70,7 +70,7 @@ public static class Scene
 		solve.solveInactive = new Sprite("solveInactive");
 		Button(grid, "RestartLevel", -0.5f, -4);
 		var next = Button(grid, "NextButton", 0.5f, -4);
-		next.renderer.enabled = false;
+		next.GetComponent<SpriteRenderer>().enabled = false;
 		next.collider2D.enabled = false;
 		Button(grid, "toMainMenu", 1.5f, -4);
 		var counter = Item(grid, "levelCounter", 0, 4.5f).AddComponent<LevelCounter>();
